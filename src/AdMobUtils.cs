@@ -1,0 +1,104 @@
+using GoogleMobileAds.Api;
+using System;
+
+public class AdMobUtils
+{
+    private static AdMobUtils instance;
+
+    private BannerView bannerView;
+    private InterstitialAd interstitial;
+    private RewardBasedVideoAd rewardedVideoAd;
+    private Func<Reward, int> rewardListener;
+
+    private AdMobUtils()
+    {
+        MobileAds.Initialize("YOUR_ADMOB_APP_ID");
+        bannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.Bottom);
+        rewardedVideoAd = RewardBasedVideoAd.Instance;
+        rewardedVideoAd.OnAdClosed += OnRewardedVideoClosed;
+        rewardedVideoAd.OnAdRewarded += OnReward;
+        rewardedVideoAd.OnAdFailedToLoad += (object s, AdFailedToLoadEventArgs e) => RequestRewardedVideo();        
+    }
+
+    public static void Initialize()
+    {
+        if (instance == null) instance = new AdMobUtils();
+    }
+
+    public static AdMobUtils GetInstance()
+    {
+        if (instance == null) throw new NullReferenceException("AdMob was not being initialized");
+        return instance;
+    }
+
+    public void RequestBanner()
+    {
+        bannerView.LoadAd(ConstructAdRequest());
+    }
+
+    public void RequestInterstitial()
+    {
+        if (interstitial != null) interstitial.Destroy();
+        interstitial = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
+        interstitial.OnAdClosed += OnInterstitialClosed;
+        interstitial.OnAdFailedToLoad += (object s, AdFailedToLoadEventArgs e) => RequestInterstitial();
+        interstitial.LoadAd(ConstructAdRequest());
+    }
+
+    public void RequestRewardedVideo()
+    {
+        rewardListener = null;
+        rewardedVideoAd.LoadAd(ConstructAdRequest(), "YOUR_REWARDED_AD_UNIT_ID");
+    }
+
+    public bool IsInterstitialLoaded()
+    {
+        return interstitial != null && interstitial.IsLoaded();
+    }
+
+    public bool IsRewardedLoaded()
+    {
+        return rewardedVideoAd.IsLoaded();
+    }
+
+    public bool ShowInterstitial()
+    {
+        if(interstitial.IsLoaded())
+        {
+            interstitial.Show();
+            return true;
+        }
+        else return false;
+    }
+
+    public bool ShowRewardedVideo(Func<Reward, int> rewardListener)
+    {
+        this.rewardListener = rewardListener;
+        if (rewardedVideoAd.IsLoaded())
+        {
+            rewardedVideoAd.Show();
+            return true;
+        }
+        else return false;
+    }
+
+    private void OnInterstitialClosed(object sender, EventArgs e)
+    {
+        RequestInterstitial();
+    }
+
+    private void OnRewardedVideoClosed(object sender, EventArgs eventArgs)
+    {
+        RequestRewardedVideo();
+    }
+
+    private void OnReward(object sender, Reward reward)
+    {
+        if (rewardListener != null) rewardListener.Invoke(reward);
+    }    
+
+    private AdRequest ConstructAdRequest()
+    {
+        return new AdRequest.Builder().Build();
+    }
+}

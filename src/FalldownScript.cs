@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FalldownScript : MonoBehaviour
+{
+    [SerializeField] private GameplayControl gameplayControl; 
+    
+    void OnTriggerEnter(Collider col) 
+    {
+        gameplayControl.DestroyBall();
+    }
+}

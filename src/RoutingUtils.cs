@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public static class RoutingUtils
+{
+    public static void RequestRate()
+    {
+        Application.OpenURL(TalritixAppConfig.RATE_URL);      
+    }
+
+    public static void RequestFacebook()
+    {
+        Application.OpenURL("https://studio.example/facebook");
+    }
+}

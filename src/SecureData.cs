@@ -1,0 +1,4 @@
+public abstract class SecureData
+{
+	public int dataVersion;
+}
