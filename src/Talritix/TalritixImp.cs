@@ -86,6 +86,14 @@ namespace Talritix
 			SavePrefData (lastRewardTimeKey, GetSeconds(DateTime.Now).ToString ());
 		}
 
+		public int ProcessDailyReward(){
+			if (GetSecondsToReward () <= 0) {
+				NotifyRewardReceived ();
+				return 1;
+			}
+			return 0;
+		}
+
 		public void NavigateToStorePage ()
 		{
 			RoutingUtils.RequestRate ();
