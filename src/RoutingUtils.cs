@@ -9,6 +9,6 @@ public static class RoutingUtils
 
     public static void RequestFacebook()
     {
-        Application.OpenURL("https://studio.example/facebook");
+        Application.OpenURL(TalritixAppConfig.FB_URL);
     }
 }
