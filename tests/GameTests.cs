@@ -95,6 +95,18 @@ public class GameTests
         Assert.Equal((6, 2), (Game.Carousel<CircleBehavior>().Length, Game.Carousel<PanelBehavior>().Length));
     }
 
+    [Fact]
+    public void APassedLevelNowAndThenGivesABonusLife()
+    {
+        var game = new Game();
+        Game.Set(game.Control, "bonusLivePercentAppearing", 100f);
+        game.Run("click PlayGame");
+        var screen = game.PassLevel();
+        Assert.Contains("livesText: 4", screen);
+        Assert.Contains("levelText: LEVEL 2", screen);
+        Assert.Equal(4, game.Restart().Control.lives);
+    }
+
     [Theory]
     [InlineData(1, 5, 1)]
     [InlineData(15, 15, 8)]

@@ -1,6 +1,5 @@
 /*
- * Stand-in for Unity's UI, event system, scene manager and player loop namespaces: Text, Image,
- * Button (its onClick is what the scene wires), IPointerDownHandler, SceneManager.LoadScene.
+ * Stand-in for Unity's UI: Text, Image, and Button, whose onClick is what the scene wires.
  */
 using System;
 
@@ -20,33 +19,5 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public Action onClick;
-    }
-}
-
-namespace UnityEngine.EventSystems
-{
-    public class PointerEventData
-    {
-    }
-
-    public interface IPointerDownHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-}
-
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager
-    {
-        // takes effect at the end of the frame
-        public static void LoadScene(int sceneBuildIndex) => Engine.LoadScene(sceneBuildIndex);
-    }
-}
-
-namespace UnityEngine.PlayerLoop
-{
-    public struct Initialization
-    {
     }
 }

@@ -117,6 +117,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal double scaledUntil, realUntil;
+        internal long frame;
     }
 
     public class MonoBehaviour : Behaviour

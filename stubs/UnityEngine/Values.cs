@@ -111,9 +111,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random random = new System.Random();
+        static readonly System.Random random = new System.Random();
         public static float value => (float)random.NextDouble();
-        public static void InitState(int seed) => random = new System.Random(seed);
     }
 
     public static class Time
