@@ -163,8 +163,9 @@ namespace UnityEngine
 
         public static void Save()
         {
+            var values = Prefs();
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonSerializer.Serialize(Prefs()));
+            File.WriteAllText(path, JsonSerializer.Serialize(values));
         }
     }
 
