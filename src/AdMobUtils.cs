@@ -63,7 +63,7 @@ public class AdMobUtils
 
     public bool ShowInterstitial()
     {
-        if(interstitial.IsLoaded())
+        if(interstitial != null && interstitial.IsLoaded())
         {
             interstitial.Show();
             return true;

@@ -90,6 +90,8 @@ public class BonusLive : MonoBehaviour
             _transform.localScale -= sizeIncreaser;
             yield return new WaitForEndOfFrame();
         }
+        // The first of the two coroutines to end stops the other, so the bonus ends once.
+        StopAllCoroutines();
         gameplayControl.GetBonusOver();
         audioSource.PlayLiveAdd();
         Destroy(gameObject);
@@ -123,6 +125,7 @@ public class BonusLive : MonoBehaviour
             normalizedValue = (currentTime += Time.deltaTime) / moveTime;
             yield return new WaitForEndOfFrame();
         } while (_transform.position != bagTransform.position);
+        StopAllCoroutines();
         gameplayControl.GetBonusOver();
         audioSource.PlayLiveAdd();
         Destroy(gameObject);

@@ -151,9 +151,10 @@ public class CirclesModelsControl : MonoBehaviour
 
     private void PickModel(int modelIndex)
     {
-        // This expects exactly one halo to exist. The previous pick's halo is removed before a new
-        // one is added under the chosen button.
-        Destroy(FindObjectOfType<PickedButtonHaloMoving>().gameObject);
+        // The previous pick's halo, if one is shown, is removed before a new one is added under
+        // the chosen button.
+        PickedButtonHaloMoving halo = FindObjectOfType<PickedButtonHaloMoving>();
+        if (halo != null) Destroy(halo.gameObject);
         Instantiate(pickedButton, buttons[modelIndex].transform);
         currentCircleModelIndex = modelIndex;
     }

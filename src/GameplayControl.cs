@@ -157,7 +157,7 @@ public class GameplayControl : MonoBehaviour
         {
             lives = lives + extraLiveBonusOnContinuesReward;
 
-            gameUI.SpawnBonusLiveOnContinuousReward(extraLiveBonusAmount);
+            gameUI.SpawnBonusLiveOnContinuousReward(extraLiveBonusOnContinuesReward);
         }
         else
         {

@@ -70,6 +70,8 @@ public class LevelPassedMoneyPresent : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
+        // The first of the two coroutines to end stops the other, so the money is paid once.
+        StopAllCoroutines();
         if (levelPassed)
         {
             gameplayControl.GetMoneyOverOnLevelPassed();
@@ -128,6 +130,7 @@ public class LevelPassedMoneyPresent : MonoBehaviour
             yield return new WaitForEndOfFrame();
         } while (_transform.position != bagTransform.position);
 
+        StopAllCoroutines();
         if (levelPassed)
         {
             gameplayControl.GetMoneyOverOnLevelPassed();

@@ -22,7 +22,7 @@ public class SaveLoadScript : MonoBehaviour
 	public void LoadModels()
 	{
 		BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(Application.persistentDataPath+ "/saves/SaveData.dat", FileMode.Open);
+        using FileStream file = File.Open(Application.persistentDataPath+ "/saves/SaveData.dat", FileMode.Open);
         data = (Savedata)bf.Deserialize(file);
         file.Close();
 		// Записываю данные в другой скрипт
@@ -37,7 +37,7 @@ public class SaveLoadScript : MonoBehaviour
 	public void LoadCircleModels()
 	{
 		BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(Application.persistentDataPath+ "/saves/SaveData.dat", FileMode.Open);
+        using FileStream file = File.Open(Application.persistentDataPath+ "/saves/SaveData.dat", FileMode.Open);
         data = (Savedata)bf.Deserialize(file);
         file.Close();
 		// Записываю данные в другой скрипт
@@ -52,7 +52,7 @@ public class SaveLoadScript : MonoBehaviour
 		// Записываю в сейвдату данные из моделс контрола
 		data.currentModelIndex = GetComponent<ModelsControl>().currentModelIndex;
 		BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
+        using FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
         bf.Serialize(file, data);
         file.Close();
 	}
@@ -65,7 +65,7 @@ public class SaveLoadScript : MonoBehaviour
 		data.money = circleModelsControl.money;
 		
 		BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
+        using FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
         bf.Serialize(file, data);
         file.Close();
 	}
@@ -75,7 +75,7 @@ public class SaveLoadScript : MonoBehaviour
 			Directory.CreateDirectory(Application.persistentDataPath + "/saves");
 		}
 		BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
+        using FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
 		CopySaveData();
 		bf.Serialize(file, data);
 		file.Close();
@@ -102,7 +102,7 @@ public class SaveLoadScript : MonoBehaviour
 	{
 		if(File.Exists(Application.persistentDataPath + "/saves/SaveData.dat")){
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/saves/SaveData.dat", FileMode.Open);
 			data = (Savedata)bf.Deserialize(file);
 			CopyLoadData();
 			file.Close();

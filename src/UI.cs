@@ -453,12 +453,12 @@ public class UI : MonoBehaviour
     {
         // The stage is clamped to 1..perfectWords.Count and shifted down by one. num2 is num
         // divided by the word count, a fraction below 1 that rises with the stage. For example,
-        // stage 3 with five words gives num 2, num2 0.4 and perfectWords[1].
+        // stage 3 with five words gives num 2, num2 0.4 and perfectWords[2].
         int num = Mathf.Clamp(perfectStage, 1, perfectWords.Count) - 1;
         float num2 = (float)num / (float)perfectWords.Count;
         FlyingPerfectText flyingPerfectText = Instantiate(flyingPerfectTextPrefab, _transform.position, Quaternion.identity).GetComponent<FlyingPerfectText>();
 
-        flyingPerfectText.SetText(perfectWords[num - 1], num2);
+        flyingPerfectText.SetText(perfectWords[num], num2);
 
         // With five words, this fires at stage 4 and asks GameplayControl to check balls.
         if(perfectStage == perfectWords.Count - 1)

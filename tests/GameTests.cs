@@ -58,7 +58,7 @@ public class GameTests
         Assert.Contains("log: sound: NotPerfect", screen);
         screen = game.Run("hit perfect");
         Assert.Contains("scoreText: 3", screen);
-        Assert.Contains("flyingPerfectTextPrefab: Good!", screen);
+        Assert.Contains("flyingPerfectTextPrefab: Great!", screen);
         Assert.Contains("log: sound: Perfect", screen);
         Assert.NotNull(Game.Find<ParticleBehavior>());
     }
@@ -78,6 +78,7 @@ public class GameTests
         Assert.False(game.Control.modelsUnlocked[11]);
         Assert.Contains("log: analytics: design model_unlocked_ 11", game.Run("hit perfect"));
         Assert.True(game.Control.modelsUnlocked[11]);
+        Assert.Contains("flyingPerfectTextPrefab: Unreal!", game.Run("hit perfect"));
     }
 
     [Fact]

@@ -88,7 +88,12 @@ public class MenuTests
     {
         var game = new Game();
         game.Control.money = 200;
-        Assert.Contains("moneyText: 200", game.Run("click circlesButton"));
+        game.Control.currentCircleModelIndex = 1;
+        game.Control.SV.Save();
+        game = game.Restart();
+        Assert.DoesNotContain("pickedButton", game.Run("click circlesButton"));
+        Assert.Contains("Circle1Button(pickedButton)", game.Run("click Circle1Button"));
+        Assert.Contains("moneyText: 200", game.Screen);
         var screen = game.Run("click Circle3Button");
         Assert.Contains("moneyText: 50", screen);
         Assert.Contains("Circle3Button(pickedButton)", screen);

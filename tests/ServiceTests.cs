@@ -141,6 +141,8 @@ public class ServiceTests
     {
         var game = new Game();
         var talritix = Talritix.CREATOR.GetTalritix();
+        Game.Set(AdMobUtils.GetInstance(), "interstitial", null);
+        Assert.False(AdMobUtils.GetInstance().ShowInterstitial());
         talritix.RequestBanner();
         talritix.RequestInterstitial();
         talritix.ShowInterstitial();

@@ -72,7 +72,7 @@ namespace Talritix
 
 			try
 			{
-				rewardTime = (int)(7200d -
+				rewardTime = (int)(TalritixAppConfig.REWARD_DELAY_IN_SECONDS -
 					(GetSeconds(DateTime.Now) - Double.Parse(GetPrefStringData(lastRewardTimeKey))));                        
 			}
 			catch (FormatException)
