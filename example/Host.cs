@@ -89,9 +89,7 @@ public class Host
     {
         var ball = GameObject.FindGameObjectWithTag("Ball");
         if (ball == null) return "no ball";
-        var carousel = Object.FindObjectOfType<CarouselBehavior>();
-        var parts = carousel == null ? new Transform[0] : carousel.transform.Cast<Transform>().ToArray();
-        var circle = parts.Select(t => t.GetComponent<CircleBehavior>()).FirstOrDefault(c => c != null);
+        var circle = Carousel<CircleBehavior>().FirstOrDefault();
         MonoBehaviour target;
         object argument = ball.GetComponent<Collider>();
         string message = "OnTriggerEnter";
@@ -104,7 +102,7 @@ public class Host
                 target = circle == null ? null : circle.transform.Cast<Transform>().Select(t => t.GetComponent<PerfectBehavior>()).FirstOrDefault(p => p != null && p.gameObject.activeInHierarchy);
                 break;
             case "panel":
-                target = parts.Select(t => t.GetComponent<PanelBehavior>()).FirstOrDefault(p => p != null);
+                target = Carousel<PanelBehavior>().FirstOrDefault();
                 message = "OnCollisionEnter";
                 argument = new Collision();
                 break;
@@ -124,6 +122,10 @@ public class Host
         Engine.Frame();
         return null;
     }
+
+    // the carousel's circles or panels, in its order
+    public static T[] Carousel<T>() where T : Component
+        => (Object.FindObjectOfType<CarouselBehavior>()?.transform.Cast<Transform>() ?? new Transform[0]).Select(t => t.GetComponent<T>()).Where(c => c != null).ToArray();
 
     // the scene, each active Text, the active buttons, and what was logged since the last screen
     public string Screen()

@@ -93,7 +93,7 @@ public class GameTests
         foreach (var line in new[] { "levelText: LEVEL 2", "scoreText: 5", "moneyText: 10", " PlayGame " })
             Assert.Contains(line, screen);
         Assert.Equal(2, game.Control.color);
-        Assert.Equal((6, 2), (Game.Carousel<CircleBehavior>().Length, Game.Carousel<PanelBehavior>().Length));
+        Assert.Equal((6, 2), (Host.Carousel<CircleBehavior>().Length, Host.Carousel<PanelBehavior>().Length));
     }
 
     [Fact]

@@ -104,7 +104,7 @@ public class MenuTests
         Assert.Contains("log: store: purchase of 23337 not paid", game.Run("click BuyCrystals"));
         screen = game.Run("click GoBackButton");
         Assert.Contains("moneyText: 50", screen);
-        Assert.All(Game.Carousel<CircleBehavior>(), c => Assert.Equal("Circle3", c.name));
+        Assert.All(Host.Carousel<CircleBehavior>(), c => Assert.Equal("Circle3", c.name));
         Assert.Equal(2, game.Restart().Control.currentCircleModelIndex);
     }
 }
