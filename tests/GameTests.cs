@@ -5,7 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
-// the game scene: jobs 1 to 9 and 16
+// the game scene
 public class GameTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// settings, sound, pause and the skins scenes: jobs 11, 12, 13, 17 and 18
+// settings, sound, pause and the skins scenes
 public class MenuTests
 {
     [Fact]

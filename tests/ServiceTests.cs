@@ -10,7 +10,7 @@ public class Profile : SecureData
     public string name;
 }
 
-// the present, the store, the links, Talritix and the Facebook menus: jobs 10, 14, 15, 19 and 20
+// the present, the store, the links, Talritix and the Facebook menus
 public class ServiceTests
 {
     [Fact]
