@@ -451,14 +451,14 @@ public class UI : MonoBehaviour
 
     public void PushPerfectText(int perfectStage)
     {
-        // The stage is clamped to 1..perfectWords.Count and shifted down by one. num2 is num
-        // divided by the word count, a fraction below 1 that rises with the stage. For example,
-        // stage 3 with five words gives num 2, num2 0.4 and perfectWords[2].
-        int num = Mathf.Clamp(perfectStage, 1, perfectWords.Count) - 1;
-        float num2 = (float)num / (float)perfectWords.Count;
+        // The stage is clamped to 1..perfectWords.Count and shifted down by one. colorCoefficient
+        // is wordIndex divided by the word count, a fraction below 1 that rises with the stage. For
+        // example, stage 3 with five words gives wordIndex 2, colorCoefficient 0.4 and perfectWords[2].
+        int wordIndex = Mathf.Clamp(perfectStage, 1, perfectWords.Count) - 1;
+        float colorCoefficient = (float)wordIndex / perfectWords.Count;
         FlyingPerfectText flyingPerfectText = Instantiate(flyingPerfectTextPrefab, _transform.position, Quaternion.identity).GetComponent<FlyingPerfectText>();
 
-        flyingPerfectText.SetText(perfectWords[num], num2);
+        flyingPerfectText.SetText(perfectWords[wordIndex], colorCoefficient);
 
         // With five words, this fires at stage 4 and asks GameplayControl to check balls.
         if(perfectStage == perfectWords.Count - 1)
