@@ -12,8 +12,8 @@ public class AdMobUtils
 
     private AdMobUtils()
     {
-        MobileAds.Initialize("YOUR_ADMOB_APP_ID");
-        bannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.Bottom);
+        MobileAds.Initialize(TalritixAppConfig.APP_ID);
+        bannerView = new BannerView(TalritixAppConfig.BANNER_PLACEMENT, AdSize.Banner, TalritixAppConfig.BANNER_POSITION);
         rewardedVideoAd = RewardBasedVideoAd.Instance;
         rewardedVideoAd.OnAdClosed += OnRewardedVideoClosed;
         rewardedVideoAd.OnAdRewarded += OnReward;
@@ -39,7 +39,7 @@ public class AdMobUtils
     public void RequestInterstitial()
     {
         if (interstitial != null) interstitial.Destroy();
-        interstitial = new InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
+        interstitial = new InterstitialAd(TalritixAppConfig.INTERSTITIAL_PLACEMENT);
         interstitial.OnAdClosed += OnInterstitialClosed;
         interstitial.OnAdFailedToLoad += (object s, AdFailedToLoadEventArgs e) => RequestInterstitial();
         interstitial.LoadAd(ConstructAdRequest());
@@ -48,7 +48,7 @@ public class AdMobUtils
     public void RequestRewardedVideo()
     {
         rewardListener = null;
-        rewardedVideoAd.LoadAd(ConstructAdRequest(), "YOUR_REWARDED_AD_UNIT_ID");
+        rewardedVideoAd.LoadAd(ConstructAdRequest(), TalritixAppConfig.REWARDED_PLACEMENT);
     }
 
     public bool IsInterstitialLoaded()
