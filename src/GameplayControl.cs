@@ -87,7 +87,7 @@ public class GameplayControl : MonoBehaviour
     private int scoreNeedToUnlockModel3 = 1000;
     private int scoreNeedToUnlockModel4 = 5000;
     private int levelNeedToUnlockModel8 = 20;
-    private int levelsNeedToPassToUnlockModel11 = 3;
+    private int levelsNeedToPassToUnlockModel7 = 3;
 
     // daily get
     private int presentCurrencyAmount = 25;
@@ -646,7 +646,7 @@ public class GameplayControl : MonoBehaviour
 
     public int LivesPurchased()
     {
-        lives = lives + donatLives;
+        lives = lives + 10;
         gameUI.UpdateLives();
         talritix.FireSingleEvent("lives_purchased");
         talritix.FireBusinessEvent(99, "22337");
@@ -799,7 +799,7 @@ public class GameplayControl : MonoBehaviour
         if (!modelsUnlocked[7])
         {
             levelsPassedPerOneLife++;
-            if (levelsPassedPerOneLife >= 3)
+            if (levelsPassedPerOneLife >= levelsNeedToPassToUnlockModel7)
             {
                 UnlockNewModel(7);
             }
