@@ -62,7 +62,7 @@ public class PresentButton : MonoBehaviour {
 	}
 
 	private void FormatDate(){
-			float hours = Mathf.Floor((float)(secs / 3600));
+			float hours = Mathf.Floor(secs / 3600);
 			float minutes = Mathf.Floor((secs - hours * 3600) / 60);
 			float seconds = Mathf.RoundToInt(secs % 60);
 
