@@ -173,7 +173,7 @@ public class CirclesModelsControl : MonoBehaviour
         ButtonPushed(modelIndex);
     }
 
-    //Buttov dlya покупки валюты 
+    // Кнопка для покупки валюты
     public void BuyCrystals()
     {
         talritix.FireSingleEvent("crystals_requested");

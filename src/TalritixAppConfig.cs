@@ -10,14 +10,14 @@ public static class TalritixAppConfig
 {     
     /// <summary>
     /// Однократная подарочная задержка в секундах
-    /// Используется с TalritixImpl.GetSecondsToReward и NotifyRewardReceived
+    /// Используется с TalritixImp.GetSecondsToReward и NotifyRewardReceived
     /// Позволяет отслеживать ситуации, когда нужно дать игроку игров{} за {} часов / дней / недель, например, ежедневный подарок
     /// </summary>
     public const int REWARD_DELAY_IN_SECONDS = 7200; //7200  //604800 - week //86400 - day
 
     /// <summary>
     /// Ссылка на страницу Facebook
-    /// Используется TalritixImpl.NavigateToFacebookPage
+    /// Используется TalritixImp.NavigateToFacebookPage
     /// </summary>
     public const string FB_URL = "https://facebook.example/studio";
 
