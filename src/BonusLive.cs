@@ -70,7 +70,6 @@ public class BonusLive : MonoBehaviour
 
     private IEnumerator PopUp(int moneyToAdd)
     {
-        float popUpInterval = animationTime / animationDivider;
         // Only the x axis is checked, and growth stops on the first frame where x reaches or
         // passes baseScale.x.
         while (_transform.localScale.x < baseScale.x)
@@ -83,8 +82,6 @@ public class BonusLive : MonoBehaviour
 
     private IEnumerator PopDown()
     {
-        float popUpInterval = animationTime / animationPopDownDivider;
-        Vector3 halfScale = baseScale / 2;
         while (_transform.localScale.x > Vector3.zero.x)
         {
             _transform.localScale -= sizeIncreaser;
@@ -100,7 +97,6 @@ public class BonusLive : MonoBehaviour
     private IEnumerator CalculateMoney(int moneyToAdd)
     {
         float animationInterval = calculateMoneyTime / animationDivider;
-        float currentBonus = 0;
         // With the defaults this waits 1.0/100 = 0.01 s of scaled time, then 0.5 s of real time
         // that ignores Time.timeScale.
         yield return new WaitForSeconds(animationInterval);

@@ -83,8 +83,7 @@ public class CirclesModelsControl : MonoBehaviour
     public void PlayTap()
     {
         // Random.value lies in 0..1, so each click sound is chosen about half the time.
-        float result = Random.value;
-        if (result > 0.5f)
+        if (Random.value > 0.5f)
         {
             if (soundCanPlay)
             {

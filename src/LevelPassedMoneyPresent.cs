@@ -49,7 +49,6 @@ public class LevelPassedMoneyPresent : MonoBehaviour
 
     private IEnumerator PopUp(int moneyToAdd)
     {
-        float popUpInterval = animationTime / animationDivider;
         while (_transform.localScale.x < baseScale.x)
         {
             _transform.localScale += sizeIncreaser;
@@ -61,9 +60,6 @@ public class LevelPassedMoneyPresent : MonoBehaviour
 
     private IEnumerator PopDown()
     {
-        float popUpInterval = animationTime / animationPopDownDivider;
-
-        Vector3 halfScale = baseScale / 2f;
         while (_transform.localScale.x > Vector3.zero.x)
         {
             _transform.localScale -= sizeIncreaser;

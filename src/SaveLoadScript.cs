@@ -121,8 +121,6 @@ public class SaveLoadScript : MonoBehaviour
 	}
 	public void CopyLoadData()
 	{
-		int numDataVersion = data.dataVersion;
-
         control.level = data.Level;
         if(control.level < 1) control.level = 1;
         control.bestScore = data.bestScore;
@@ -130,14 +128,14 @@ public class SaveLoadScript : MonoBehaviour
         control.soundCanPlay = data.soundCanPlay;
         control.noAds = data.noAds;
 
-        if(numDataVersion >= 2){
+        if(data.dataVersion >= 2){
             control.modelsUnlocked = data.modelsUnlocked;
             control.currentModelIndex = data.currentModelIndex;
             control.date = data.date;
             control.daysPlayedInARow = data.daysPlayedInARow;
             control.gamesPlayed = data.gamesPlayed;
         }
-        if(numDataVersion >= 3){
+        if(data.dataVersion >= 3){
             control.circleModelsUnlocked = data.circleModelsUnlocked;
             control.currentCircleModelIndex = data.currentCircleModelIndex;
             control.money = data.money;
